@@ -1233,5 +1233,54 @@ namespace BfCSharp
             // resolution allows.
             BfVoiceDemoTimer.Enabled = true;
         }
+
+        private void BfVoiceDemoTimer_Tick(object sender, EventArgs e)
+        {
+            UInt16 RetVal = 0;
+            UInt16 ChannelNo = 0;
+            char[] DTMFKey = new char[MAX_DTMF_NUM];
+            char[] DateTime = new char[MAX_CID_NUM];
+            char[] TelNo = new char[MAX_CID_NUM];
+            char[] Name = new char[MAX_CID_NUM];
+
+            unsafe
+            {
+                while (true)
+                {
+                    fixed (UInt16* pMessageBuffer = MessageBuffer)
+                    {
+                        RetVal = BF_CheckMessage(0, pMessageBuffer);
+                    }
+                    if (RetVal != BF_OK)
+                        break;
+
+                    ChannelNo = MessageBuffer[0];
+                    switch (MessageBuffer[1])
+                    {
+                        case MESSAGE_HAVE_DTMF:
+                            fixed (char* pDTMFKey = DTMFKey)
+                            {
+                                BF_GetDTMFKey(ChannelNo, 1, pDTMFKey);
+                                BfVoiceDemoListBox.Items.Add("Channel " + ChannelNo + " DTMF: " + new string(pDTMFKey));
+                            }
+                            break;
+                        case MESSAGE_HAVE_CID_DTMF:
+                            fixed (char* pTelNo = TelNo)
+                            {
+                                BF_GetDtmfCallerID(ChannelNo, pTelNo);
+                                BfVoiceDemoListBox.Items.Add("Channel " + ChannelNo + " Caller ID: " + new string(pTelNo));
+                            }
+                            break;
+                        case MESSAGE_HAVE_CID_FSK:
+                            fixed (char* pDateTime = DateTime, pTelNo = TelNo, pName = Name)
+                            {
+                                BF_GetFskCallerID(ChannelNo, pDateTime, pTelNo, pName);
+                                BfVoiceDemoListBox.Items.Add("Channel " + ChannelNo + " Caller ID: " + new string(pTelNo) + " " + new string(pDateTime) + " " + new string(pName));
+                            }
+                            break;
+                    }
+                }
+            }
+        }
     }
 }
