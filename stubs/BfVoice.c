@@ -199,8 +199,9 @@ uint16_t BF_CheckMessage(uint16_t WaitTime, uint16_t *MessageBuffer)
 
     if (!Events && EventsPath[0])
         Events = fopen(EventsPath, "r");
-    while (Events && fseek(Events, EventsOffset, SEEK_SET) == 0
-           && fgets(Line, sizeof Line, Events) && strchr(Line, '\n'))
+    if (Events)
+        fseek(Events, EventsOffset, SEEK_SET);
+    while (Events && fgets(Line, sizeof Line, Events) && strchr(Line, '\n'))
     {
         EventsOffset = ftell(Events);
         Fields = sscanf(Line, "%u %15s %127s %127s %127[^\r\n]", &ChannelNo, Kind, First, Second, Third);
