@@ -1191,6 +1191,7 @@ namespace BfCSharp
             if (RetVal != BF_OK)
             {
                 MessageBox.Show("Initialize FenvaLor Voice Card Failure");
+                return;
             }
 
             for (usLoop = 0; usLoop < TotalChannel; usLoop++)

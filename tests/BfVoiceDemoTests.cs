@@ -80,7 +80,8 @@ namespace BfCSharp.Tests
             form.Close();
 
             Assert.NotNull(messageBox);
-            Assert.Equal(new[] { "BF_InitializeSystem() = 65534", "BF_GetTotalChannel() = 0", "BF_CloseSystem() = 0" }, CardCalls());
+            // Load stops at the failure: no channel is read and the timer never polls.
+            Assert.Equal(new[] { "BF_InitializeSystem() = 65534", "BF_CloseSystem() = 0" }, File.ReadAllLines(LogFile));
         }
 
         [Fact]
