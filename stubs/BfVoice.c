@@ -40,7 +40,6 @@
 typedef struct
 {
     uint16_t Type, Open, DetectDtmf, DetectDtmfCallerID, DetectCallerID;
-    uint16_t DtmfCallerIDType, DtmfCallerIDRingCount;
     char Keys[MAX_DTMF_NUM]; /* the keys waiting, ended by a 0 */
     char DtmfTelNo[MAX_CID_NUM];
     char FskDateTime[MAX_CID_NUM], FskTelNo[MAX_CID_NUM], FskName[MAX_CID_NUM];
@@ -167,14 +166,7 @@ uint16_t BF_StartDetectDtmfCallerID(uint16_t ChannelNo)
 
 uint16_t BF_SetDtmfCallerIDType(uint16_t ChannelNo, uint16_t DtmfCallerIDType, uint16_t DtmfCallerIDRingCount)
 {
-    uint16_t RetVal = CheckOpen(ChannelNo);
-
-    if (RetVal == BF_OK)
-    {
-        Channels[ChannelNo].DtmfCallerIDType = DtmfCallerIDType;
-        Channels[ChannelNo].DtmfCallerIDRingCount = DtmfCallerIDRingCount;
-    }
-    return Log(RetVal, "BF_SetDtmfCallerIDType", 3, ChannelNo, DtmfCallerIDType, DtmfCallerIDRingCount);
+    return Log(CheckOpen(ChannelNo), "BF_SetDtmfCallerIDType", 3, ChannelNo, DtmfCallerIDType, DtmfCallerIDRingCount);
 }
 
 uint16_t BF_StartDetectCallerID(uint16_t ChannelNo)
