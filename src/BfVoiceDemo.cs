@@ -12,8 +12,7 @@ namespace BfCSharp
         public const UInt16 MAX_FILE_NAME_NUM = 256;
         public const UInt16 MAX_CARD_NUM = 16;
         /// <summary>
-        /// Equals the size of the per-channel arrays below. Raising one without the other breaks
-        /// the indexing in Load.
+        /// Sizes the per-channel arrays below.
         /// </summary>
         public const UInt16 MAX_CHANNEL_NUM = 128;
         public const UInt16 MAX_RESOURCE_NUM = 64;
@@ -218,8 +217,8 @@ namespace BfCSharp
         /// Both arrays are indexed by channel number and sized to match MAX_CHANNEL_NUM. New
         /// entries start at 0, which for the type array is CHANNEL_TYPE_NONE.
         /// </summary>
-        private UInt16[] BfChannelInfoStatus = new UInt16[128];
-        private UInt16[] BfChannelInfoChannelType = new UInt16[128];
+        private UInt16[] BfChannelInfoStatus = new UInt16[MAX_CHANNEL_NUM];
+        private UInt16[] BfChannelInfoChannelType = new UInt16[MAX_CHANNEL_NUM];
         /// <summary>
         /// Stays 0 until Load reads the count from the card.
         /// </summary>
